@@ -32,7 +32,17 @@ namespace CleanXBAP
                 if (Directory.Exists(devcache))
                 {
                     // Recursive delete of the whole cache directory.
-                    Directory.Delete(devcache, true);
+                    try
+                    {
+                        Directory.Delete(devcache, true);
+                    }
+                    catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+                    {
+                        // A locked or read-only file stops the delete part-way; report it instead of crashing.
+                        MessageBox.Show(ex.Message, "Cannot Refresh", MessageBoxButton.OK, MessageBoxImage.Error);
+                        Close();
+                        return;
+                    }
                 }
 
                 MessageBox.Show("Local cache refreshed!", "Refreshed", MessageBoxButton.OK, MessageBoxImage.Information);
